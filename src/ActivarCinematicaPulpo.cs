@@ -9,13 +9,15 @@ public class ActivarCinematicaPulpo : MonoBehaviour
     [SerializeField] private Transform target;
     [SerializeField] private AudioClip clip;
 
+    private void Start()
+    {
+        colider = GetComponent<BoxCollider>();
+    }
 
     private void OnTriggerEnter(Collider other)
     {
         if (other.CompareTag("Player"))
         {
-            // The collider field is never assigned here, so the Destroy call gets a null
-            // reference.
             Destroy(colider);
             Eventos.instance.ReproducirCinematica(target, clip);
         }
