@@ -106,8 +106,8 @@ namespace UnityEngine
 
         private static float Degrees(double radians)
         {
-            double degrees = radians * 180 / Math.PI % 360;
-            return (float)(degrees < 0 ? degrees + 360 : degrees);
+            float degrees = (float)(radians * 180 / Math.PI + 360) % 360;
+            return degrees >= 360 ? 0 : degrees;
         }
 
         /// <summary>

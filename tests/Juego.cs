@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -10,7 +11,7 @@ using Xunit;
 /// </summary>
 public abstract class Juego
 {
-    protected readonly StringWriter log = new StringWriter();
+    private readonly StringWriter log = new StringWriter();
 
     protected Juego()
     {
@@ -25,9 +26,20 @@ public abstract class Juego
         Engine.Frame();
     }
 
-    protected static T De<T>(string objeto) => GameObject.Find(objeto).GetComponent<T>();
+    protected static GameObject Objeto(string nombre) => GameObject.Find(nombre);
 
-    protected static Vector3 Posicion(string objeto) => GameObject.Find(objeto).transform.position;
+    protected static T De<T>(string objeto) => Objeto(objeto).GetComponent<T>();
+
+    protected static Vector3 Posicion(string objeto) => Objeto(objeto).transform.position;
+
+    /// <summary>
+    /// Sets the player down at that place and runs a frame there.
+    /// </summary>
+    protected static void Llevar(float x, float y, float z)
+    {
+        Objeto("Jugador").transform.position = new Vector3(x, y, z);
+        Engine.Frame();
+    }
 
     protected static void Tecla(KeyCode tecla)
     {
@@ -45,4 +57,13 @@ public abstract class Juego
         Engine.SetAxis(eje, 0);
         Engine.Frame();
     }
+
+    protected static PlayerController.EstadosJugador Estado => De<PlayerController>("Jugador").estado;
+
+    /// <summary>
+    /// How many log lines end with that text.
+    /// </summary>
+    protected int Veces(string texto) => Regex.Matches(log.ToString(), "] " + Regex.Escape(texto) + "\r?$", RegexOptions.Multiline).Count;
+
+    protected void Visto(string texto) => Assert.True(Veces(texto) > 0, $"no log line '{texto}' in:\n{log}");
 }
