@@ -147,9 +147,10 @@ public static class Escenas
         Colisionador(salida, true, 2, 2, 2);
         Poner<TerminadarJuego>(salida, "anim", fundidoFinal);
 
+        Material material = new Material { name = "Cubo" };
         for (int i = 1; i <= 3; i++)
         {
-            Objeto("Cubo" + i, -5, 0, 5 * i, tag: "CubosDeColores").AddComponent<Renderer>();
+            Objeto("Cubo" + i, -5, 0, 5 * i, tag: "CubosDeColores").AddComponent<Renderer>().sharedMaterial = material;
         }
         Poner<CubosDeColores>(Objeto("Cubos"), "colores", new[] { new Color(1, 0, 0), new Color(0, 1, 0), Color.blue });
 

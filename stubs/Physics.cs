@@ -96,6 +96,13 @@ namespace UnityEngine
                     }
                 }
             }
+            foreach (((BoxCollider a, BoxCollider b), bool trigger) in contacts)
+            {
+                if (trigger && !now.ContainsKey((a, b)) && Valid(a) && Valid(b))
+                {
+                    Send(a, b, "OnTriggerExit");
+                }
+            }
             foreach (((BoxCollider a, BoxCollider b), bool trigger) in now)
             {
                 bool started = !contacts.ContainsKey((a, b));
@@ -114,13 +121,6 @@ namespace UnityEngine
                 if (!trigger && started)
                 {
                     Send(a, b, "OnCollisionEnter");
-                }
-            }
-            foreach (((BoxCollider a, BoxCollider b), bool trigger) in contacts)
-            {
-                if (trigger && !now.ContainsKey((a, b)) && Valid(a) && Valid(b))
-                {
-                    Send(a, b, "OnTriggerExit");
                 }
             }
             contacts = now;

@@ -154,8 +154,8 @@ public class JugadorTests : Juego
     [Fact]
     public void TheCameraKeepsItsOffsetFromThePlayer()
     {
-        Andar("Horizontal", 1, 1);
+        Llevar(3, 2, 7);
 
-        Assert.Equal(Posicion("Jugador") + new Vector3(0, 3, -5), Posicion("Main Camera"));
+        Assert.Equal(new Vector3(3, 5, 2), Posicion("Main Camera"));
     }
 }

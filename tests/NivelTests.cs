@@ -202,6 +202,7 @@ public class NivelTests : Juego
 
         Assert.Equal(3, cubos.Select(c => c.material).Distinct().Count());
         Assert.All(cubos, c => Assert.Contains(c.material.GetColor("_Color"), colores));
+        Assert.Equal(default, cubos[0].sharedMaterial.GetColor("_Color"));
     }
 
     [Fact]
