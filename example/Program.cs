@@ -49,7 +49,7 @@ public static class Program
         {
             Engine.Run(valor);
         }
-        else if ((p[0] == "click" && fin > 1 || p[0] == "show" && fin > 1) && objeto == null)
+        else if ((p[0] == "click" || p[0] == "show") && fin > 1 && objeto == null)
         {
             Console.WriteLine("unknown object: " + nombre);
         }
