@@ -33,11 +33,17 @@ public class ActivarBoton : MonoBehaviour
     }
     private void OnTriggerEnter(Collider other)
     {
-        activable = true;
+        if (other.CompareTag("Player"))
+        {
+            activable = true;
+        }
     }
     private void OnTriggerExit(Collider other)
     {
-        activable = false;
+        if (other.CompareTag("Player"))
+        {
+            activable = false;
+        }
     }
 
 }

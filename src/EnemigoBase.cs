@@ -268,8 +268,10 @@ public class EnemigoBase : MonoBehaviour
         tiempoEsperaActual = rutas[rutaActual].ruta[checkPointActual].tiempoEspera;
 
 
-        // The target and alert animation are left as they were, and agente.isStopped is not
-        // cleared here.
+        // The alert animation is left as it was; the target is dropped and the agent may walk
+        // again.
+        target = null;
+        agente.isStopped = false;
         estados = EstadosEnemigo.Caminando;
         agente.speed = velocidadCaminar;
         agente.SetDestination(rutas[rutaActual].ruta[checkPointActual].checkPoint.position);
@@ -277,17 +279,18 @@ public class EnemigoBase : MonoBehaviour
 
     /// <summary>
     /// No range check; the next Start or checkpoint step indexes rutas with the new value.
+    /// The checkpoint is set to -1 so the next step goes to the new route's first one.
     /// </summary>
     private void SiguienteRuta()
     {
         rutaActual ++;
-        checkPointActual = 0;
+        checkPointActual = -1;
     }
 
     private void RutaAnterior()
     {
         rutaActual--;
-        checkPointActual = 0;
+        checkPointActual = -1;
     }
 
     #endregion

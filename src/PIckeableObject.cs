@@ -14,10 +14,10 @@ public class PIckeableObject : MonoBehaviour
  
     private void OnTriggerEnter(Collider other)
     {
-        if(other.CompareTag("AreaInteraccion") && agarrable)
+        if(other.CompareTag("AreaInteraccion") && agarrable && other.GetComponentInParent<PlayerController>().estado != PlayerController.EstadosJugador.Cargado)
         {
             // The latest object entering the area becomes the candidate, replacing any earlier
-            // one.
+            // one, unless one is being carried.
             other.GetComponentInParent<PickUpObject>().objetoAgarrado = gameObject;
         }
        
@@ -26,8 +26,8 @@ public class PIckeableObject : MonoBehaviour
     private void OnTriggerExit(Collider other)
     {
         // While carrying, leaving the area keeps the reference so the held object can still be
-        // dropped.
-        if (other.CompareTag("AreaInteraccion") && other.GetComponentInParent<PlayerController>().estado != PlayerController.EstadosJugador.Cargado)
+        // dropped; another object leaving keeps the candidate.
+        if (other.CompareTag("AreaInteraccion") && other.GetComponentInParent<PlayerController>().estado != PlayerController.EstadosJugador.Cargado && other.GetComponentInParent<PickUpObject>().objetoAgarrado == gameObject)
         {
             other.GetComponentInParent<PickUpObject>().objetoAgarrado = null;
         }

@@ -204,9 +204,9 @@ public class PlayerController : MonoBehaviour
 
     void ComenzarSigilo()
     {
-        // Sneaking can start from any state, including carrying, dragging or running, and replaces
-        // it.
-        if (Input.GetAxis("Sigilo") != 0 && estado != EstadosJugador.Sigilo)
+        // Sneaking can start from walking or running and replaces it; carrying and dragging keep
+        // their state.
+        if (Input.GetAxis("Sigilo") != 0 && estado != EstadosJugador.Sigilo && estado != EstadosJugador.Cargado && estado != EstadosJugador.Arrastrando)
         {
             estado = EstadosJugador.Sigilo;
             velocidadMaxima= velocidadMaximaBase*divisorVelocidad;

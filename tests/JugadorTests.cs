@@ -124,6 +124,33 @@ public class JugadorTests : Juego
     }
 
     [Fact]
+    public void AnotherThingComingNearWhileCarryingIsNotTheOneDropped()
+    {
+        Llevar(0, 0, 23.7f);
+        Tecla(KeyCode.E);
+        Llevar(0, 0, 53.7f);
+        Tecla(KeyCode.E);
+
+        Assert.Null(Objeto("Pelota").transform.parent);
+        Assert.False(De<Rigidbody>("Pelota").isKinematic);
+    }
+
+    [Fact]
+    public void SigiloDoesNotEndCarryingOrDragging()
+    {
+        Llevar(0, 0, 23.7f);
+        Tecla(KeyCode.E);
+        Andar("Sigilo", 1, 0.2f);
+        Assert.Equal(Estados.Cargado, Estado);
+
+        Tecla(KeyCode.E);
+        Llevar(0, 0, 18);
+        Tecla(KeyCode.E);
+        Andar("Sigilo", 1, 0.2f);
+        Assert.Equal(Estados.Arrastrando, Estado);
+    }
+
+    [Fact]
     public void SpaceInTheClimbableLiftsThePlayerToItsTargetThenWalkingAgain()
     {
         Llevar(0, 0, 39.5f);

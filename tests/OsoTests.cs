@@ -32,6 +32,16 @@ public class OsoTests : Juego
     }
 
     [Fact]
+    public void ARouteChangeOnTheWayStartsTheNewRouteAtItsFirstCheckpoint()
+    {
+        Engine.Run(3);
+        Eventos.instance.SiguienteRuta();
+        Engine.Run(21.5f);
+
+        Assert.Equal(new Vector3(40, 0, 20), Posicion("Oso"));
+    }
+
+    [Fact]
     public void SeenThePlayerIsCaughtFrozenTurnedToTheOsoWhichAlertsThenChasesAndTheDeathScreenFollows()
     {
         Llevar(30, 0, 0);
@@ -77,6 +87,22 @@ public class OsoTests : Juego
         Assert.Equal(PlayerController.EstadosJugador.Andando, Estado);
         Assert.Equal(Target.EstadosTarget.Tranquilo, De<Target>("Jugador").estados);
         Assert.Equal("loop", De<AudioSource>("Musica").clip.name);
+    }
+
+    [Fact]
+    public void AResetWhileTheOsoWaitsOrGoesToANoiseLeavesItFreeToWalkAndToHear()
+    {
+        Llevar(0, 0, 4.5f);
+        Tecla(KeyCode.E);
+        GameManager.instance.ResetearPartida();
+        Engine.Run(1);
+        Assert.True(Posicion("Oso").z > 0);
+
+        Eventos.instance.HacerRuido(Objeto("Tambores").transform, false);
+        Engine.Run(1);
+        GameManager.instance.ResetearPartida();
+        Eventos.instance.HacerRuido(Objeto("Caja").transform, false);
+        Assert.Equal(2, Veces("Musica plays osoAlerta"));
     }
 
     [Fact]
