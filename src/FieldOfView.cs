@@ -25,17 +25,17 @@ public class FieldOfView : MonoBehaviour
     {
         enemigo = GetComponent<EnemigoBase>();
         // Checking at intervals instead of every frame keeps the physics queries cheap.
-        StartCoroutine(FindTargetsWithDeley(.2f));
+        StartCoroutine(FindTargetsWithDelay(.2f));
     }
 
     #region Metodes
 
     //Metodo para repetir la busqueda de objeto
-    IEnumerator FindTargetsWithDeley(float deley)
+    IEnumerator FindTargetsWithDelay(float delay)
     {
         while (true)
         {
-            yield return new WaitForSeconds(deley);
+            yield return new WaitForSeconds(delay);
             FindVisibleTargets();
         }
     }
@@ -44,9 +44,9 @@ public class FieldOfView : MonoBehaviour
     {
         visibleTarget.Clear();
 
-        Collider[] targetInVisiRadius = Physics.OverlapSphere(transform.position, viewRadius, ly_target);
+        Collider[] targetsInViewRadius = Physics.OverlapSphere(transform.position, viewRadius, ly_target);
 
-        foreach (var target in targetInVisiRadius)
+        foreach (var target in targetsInViewRadius)
         {
             Transform trgt = target.transform;
             Vector3 dirToTarget = (trgt.position - transform.position).normalized;
@@ -55,11 +55,11 @@ public class FieldOfView : MonoBehaviour
             // side.
             if (Vector3.Angle(transform.forward, dirToTarget) < viewAngle / 2)
             {
-                float distaceToTarget = Vector3.Distance(transform.position, trgt.position);
+                float distanceToTarget = Vector3.Distance(transform.position, trgt.position);
 
                 // The 0.2 radius sphere cast stops thin gaps from giving sight; anything on the
                 // obstacle layer blocks it.
-                if (!Physics.SphereCast(transform.position, 0.2f, dirToTarget, out RaycastHit hit, distaceToTarget, ly_Obstaculo))
+                if (!Physics.SphereCast(transform.position, 0.2f, dirToTarget, out RaycastHit hit, distanceToTarget, ly_Obstaculo))
                 {
                     visibleTarget.Add(trgt);
                     enemigo.EnemigoVisto(trgt);
@@ -71,14 +71,14 @@ public class FieldOfView : MonoBehaviour
     /// <summary>
     /// Turns a yaw angle into a flat direction; a local angle is offset by the object's yaw.
     /// </summary>
-    public Vector3 DirFromAngle(float angleInDregrees, bool angleIsGlobal)
+    public Vector3 DirFromAngle(float angleInDegrees, bool angleIsGlobal)
     {
         if (!angleIsGlobal)
         {
-            angleInDregrees += transform.eulerAngles.y;
+            angleInDegrees += transform.eulerAngles.y;
         }
         // Sin goes to X and Cos to Z, so 0 degrees points along +Z and 90 along +X.
-        return new Vector3(Mathf.Sin(angleInDregrees * Mathf.Deg2Rad), 0, Mathf.Cos(angleInDregrees * Mathf.Deg2Rad));
+        return new Vector3(Mathf.Sin(angleInDegrees * Mathf.Deg2Rad), 0, Mathf.Cos(angleInDegrees * Mathf.Deg2Rad));
     }
     #endregion
 }
