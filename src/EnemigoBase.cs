@@ -199,9 +199,9 @@ public class EnemigoBase : MonoBehaviour
     }
 
     //Metodo para que el oso vaya al sonido
-    private void Escuchar(Transform _target, bool legano)
+    private void Escuchar(Transform _target, bool lejania)
     {
-        if (!legano)
+        if (!lejania)
         {
             // A close noise is ignored while there is already a target, so the first noise wins
             // until arrival.
