@@ -156,7 +156,7 @@ public class PlayerController : MonoBehaviour
         }
 
         //SE mueve el personaje siempre en horizontal
-        rb.AddForce(movimiento.normalized * (float)aceleracion * Time.deltaTime);
+        rb.AddForce(movimiento.normalized * aceleracion * Time.deltaTime);
 
         //Se fija la velocidad máxima
         if (rb.velocity.magnitude >= velocidadMaxima)
